@@ -11,6 +11,7 @@ public class ContadorDePontos : MonoBehaviour {
 	{
 		if (other.CompareTag ("Particle")) {
 			atingidos += 1;
+			GameManager.gameManager.AddPonto ();
 
 			Destroy (other);
 		}

@@ -12,5 +12,6 @@ public class DestruidorParticula : MonoBehaviour {
 
 	void OnBecameInvisible()
 	{
+		Destroy (this.gameObject);
 	}
 }

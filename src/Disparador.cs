@@ -59,7 +59,8 @@ public class Disparador : MonoBehaviour {
 
 			foreach (Transform child in transform) {
 				if (child.CompareTag ("ShootExit")) {
-					Instantiate (Resources.Load ("Particle"), child.position, child.rotation);
+					GameObject particle = (GameObject) Instantiate (Resources.Load ("Particle"), child.position, child.rotation);
+					particle.GetComponent<Particula> ().speed = this.speed;
 					shotParticles++;
 				}
 			}
