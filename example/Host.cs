@@ -50,6 +50,9 @@ public static class Host {
 		Exit (atom, 0.6f, 0, -90);
 		GameObject button = Resources.Add ("LevelButton", typeof(RectTransform), typeof(Button), typeof(LevelLoaderButton));
 		Make ("Text", button.transform, 0, 0, typeof(Text));
+		GameObject wallPrefab = Resources.Add ("Wall", typeof(LevelWall), typeof(EdgeCollider2D), typeof(DeletableElement));
+		Make ("Bias", wallPrefab.transform, 0, 0, typeof(PolygonCollider2D));
+		GameObject areaPrefab = Resources.Add ("Area", typeof(BlockedAreaScript), typeof(BoxCollider2D), typeof(DeletableElement));
 
 		GameObject camera = Make ("Main Camera", null, 0, 0, typeof(Camera), typeof(CameraMovement), typeof(DeleteController));
 		camera.tag = "MainCamera";
@@ -63,10 +66,17 @@ public static class Host {
 		Exit (shooter, 0.2f, 0.5f, 0);
 		Make ("Contador", null, 0, 4.5f, typeof(ContadorDePontos), typeof(BoxCollider2D)).GetComponent<BoxCollider2D> ().size = new Vector2 (14, 1);
 
-		// Atoms at x 0 (in the line of fire), 3 and -3 (especial).
+		// Atoms at x 0 (in the line of fire), 3 and -3 (especial); a block to drag, a wall and a blocked area.
 		world = Make ("Game World", null, 0, 0);
 		foreach (float x in new[] { 0f, 3f, -3f })
 			Object.Instantiate (atom, new Vector3 (x, -1, 0), Quaternion.identity, world.transform).GetComponent<Atomo> ().especial = x < 0;
+		Make ("Block", world.transform, -5, 3, typeof(DraggableGameObject), typeof(DeletableElement), typeof(BoxCollider2D));
+		LevelWall wall = Object.Instantiate (wallPrefab, new Vector3 (), Quaternion.identity, world.transform).GetComponent<LevelWall> ();
+		wall.position1 = new Vector2 (560, 60);
+		wall.position2 = new Vector2 (760, 160);
+		BlockedAreaScript area = Object.Instantiate (areaPrefab, new Vector3 (), Quaternion.identity, world.transform).GetComponent<BlockedAreaScript> ();
+		area.position1 = new Vector2 (100, 100);
+		area.position2 = new Vector2 (220, 40);
 
 		GameObject canvas = Make ("Canvas", null, 0, 0, typeof(RectTransform), typeof(Canvas));
 		ButtonListener listener = Ui (canvas, "Alert", 740, 40, 100, 50, typeof(ButtonListener), typeof(Button)).GetComponent<ButtonListener> ();
@@ -74,6 +84,9 @@ public static class Host {
 		listener.GetComponent<Button> ().onClick.AddListener (delegate { listener.OnButtonClicked (0); });
 		score = Ui (canvas, "Score", 60, 570, 0, 0, typeof(ScoreText), typeof(Text));
 		panel = Ui (canvas, "Load Level Panel", 400, 300, 300, 300);
+		DraggableLevelElement palette = Ui (canvas, "Palette", 40, 560, 60, 60, typeof(DraggableLevelElement)).GetComponent<DraggableLevelElement> ();
+		palette.instantiatedGameObject = atom;
+		palette.parent = world;
 		LevelLoader loader = Make ("Level Loader", null, 0, 0, typeof(LevelLoader)).GetComponent<LevelLoader> ();
 		loader.gameWorld = world;
 		loader.loadLevelButtonPrefab = button;
@@ -110,8 +123,8 @@ public static class Host {
 
 	public static string Status () {
 		Vector3 up = shooter.transform.up;
-		string status = string.Format ("angle {0:0.0} particles {1} atoms {2} score {3}", Math.Atan2 (-up.x, up.y) * 180 / Math.PI,
-			GameObject.FindGameObjectsWithTag ("Particle").Length, Object.FindObjectsOfType<Atomo> ().Length, score.GetComponent<Text> ().text);
+		string status = string.Format ("angle {0:0.0} particles {1} atoms {2} score {3} world {4}", Math.Atan2 (-up.x, up.y) * 180 / Math.PI,
+			GameObject.FindGameObjectsWithTag ("Particle").Length, Object.FindObjectsOfType<Atomo> ().Length, score.GetComponent<Text> ().text, world.transform.childCount);
 		if (panel.activeInHierarchy)
 			status += " panel: " + string.Join (", ", panel.transform.Cast<Transform> ().Select (t => t.name));
 		return status;

@@ -4,7 +4,7 @@ using UnityEngine;
 /// position1/2 are screen points converted in Start; when loadedFromDisk is set, the stored world
 /// points are used as they are.
 /// </summary>
-public class BlockedAreaScript : MonoBehaviour {
+public class BlockedAreaScript : SerializableElement {
 	public Vector2 position1;
 	public Vector2 position2;
 	public Vector3 worldPosition1;
@@ -44,6 +44,13 @@ public class BlockedAreaScript : MonoBehaviour {
 		// covers the area up to the other corner.
 		this.transform.position = getWorldTransformPosition (worldPosition1, worldPosition2);
 		Create2DCollision ();
+	}
+
+	public override void AfterLoad(LevelElement element)
+	{
+		loadedFromDisk = true;
+		worldPosition1 = element.worldPosition1;
+		worldPosition2 = element.worldPosition2;
 	}
 
 	private Vector3 getWorldTransformPosition(Vector3 worldPosition1, Vector3 worldPosition2)

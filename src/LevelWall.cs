@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Draws a wall as a GUI line between two points and gives it edge and polygon colliders.
 /// </summary>
-public class LevelWall : MonoBehaviour {
+public class LevelWall : SerializableElement {
 
 	public Vector2 position1;
 	public Vector2 position2;
@@ -49,6 +49,13 @@ public class LevelWall : MonoBehaviour {
 		Vector3 worldStart = Vector3.Min (worldPosition1, worldPosition2);
 		
 		return worldStart;
+	}
+
+	public override void AfterLoad(LevelElement element)
+	{
+		loadedFromDisk = true;
+		worldPosition1 = element.worldPosition1;
+		worldPosition2 = element.worldPosition2;
 	}
 
 	void InstantiatePrefab()
