@@ -83,7 +83,7 @@ namespace UnityEngine {
 			if (!camera)
 				return;
 			foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour> ())
-				if (b.GetType ().GetMethod ("OnBecameInvisible", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public) != null) {
+				if (b.Message ("OnBecameInvisible") != null) {
 					Vector3 p = camera.WorldToScreenPoint (b.transform.position);
 					if (p.x >= 0 && p.y >= 0 && p.x <= Screen.width && p.y <= Screen.height)
 						seen.Add (b.gameObject);
@@ -93,7 +93,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum KeyCode { None, D, L, Space, Delete, LeftArrow, RightArrow, LeftAlt, Mouse0, Mouse1 }
+	public enum KeyCode { D, L, Space, Delete, LeftArrow, RightArrow, LeftAlt, Mouse0, Mouse1 }
 
 	public static class Input {
 		public static Vector3 mousePosition;

@@ -133,8 +133,6 @@ namespace UnityEngine {
 			return c;
 		}
 
-		public T AddComponent<T> () where T : Component { return (T)AddComponent (typeof(T)); }
-
 		public T GetComponent<T> () {
 			foreach (Component c in components)
 				if (c is T)
@@ -201,8 +199,10 @@ namespace UnityEngine {
 			Call ("OnEnable");
 		}
 
+		internal MethodInfo Message (string message) { return GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic); }
+
 		internal void Call (string message, object value = null) {
-			MethodInfo method = GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			MethodInfo method = Message (message);
 			if (method != null)
 				method.Invoke (this, method.GetParameters ().Length == 0 ? null : new object[] { value });
 		}

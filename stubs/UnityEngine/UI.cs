@@ -113,14 +113,10 @@ namespace UnityEngine.EventSystems {
 
 		public static readonly EventFunction<ISubmitHandler> submitHandler = (h, d) => h.OnSubmit (d);
 
-		public static bool Execute<T> (GameObject target, PointerEventData eventData, EventFunction<T> functor) {
-			bool handled = false;
+		public static void Execute<T> (GameObject target, PointerEventData eventData, EventFunction<T> functor) {
 			foreach (Component c in target.components.ToArray ())
-				if (c is T) {
+				if (c is T)
 					functor ((T)(object)c, eventData);
-					handled = true;
-				}
-			return handled;
 		}
 	}
 }
