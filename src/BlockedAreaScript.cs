@@ -96,7 +96,7 @@ public class BlockedAreaScript : SerializableElement {
 		GUI.color = color;
 		GUI.DrawTexture (rect, RedTexture);
 
-		GUI.color = Color.red; //reseta pra poder colocar outras coisas em outra cor
+		GUI.color = Color.white; //reseta pra poder colocar outras coisas em outra cor
 	}
 
 	private void Create2DCollision()

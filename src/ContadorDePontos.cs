@@ -13,7 +13,7 @@ public class ContadorDePontos : MonoBehaviour {
 			atingidos += 1;
 			GameManager.gameManager.AddPonto ();
 
-			Destroy (other);
+			Destroy (other.gameObject);
 		}
 
 	}

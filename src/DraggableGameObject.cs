@@ -34,6 +34,7 @@ public class DraggableGameObject : MonoBehaviour {
 				Destroy (this.gameObject);
 			}
 		}
+		wasDragging = false;
 	}
 		
 	private List<RaycastResult> rayCastEventSystemFromMouse()

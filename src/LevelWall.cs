@@ -120,7 +120,7 @@ public class LevelWall : SerializableElement {
 		 * bug. No physical material is also applied.
 		 */
 		PolygonCollider2D polCollider = GetComponentInChildren<PolygonCollider2D>();
-		Vector2[] colliderVetices = new Vector2[]{new Vector2(worldPosition1.x - 1, worldPosition1.y),new Vector2(worldPosition1.x - 1, worldPosition1.y), new Vector2 (worldPosition2.x - 1, worldPosition2.y), new Vector2 (worldPosition2.x + 1, worldPosition2.y)};
+		Vector2[] colliderVetices = new Vector2[]{new Vector2(worldPosition1.x - 1, worldPosition1.y),new Vector2(worldPosition1.x + 1, worldPosition1.y), new Vector2 (worldPosition2.x + 1, worldPosition2.y), new Vector2 (worldPosition2.x - 1, worldPosition2.y)};
 		// Needs a PolygonCollider2D on this object or a child; path 0 is replaced.
 		polCollider.SetPath (0, colliderVetices);
 	}

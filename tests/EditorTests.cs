@@ -42,6 +42,12 @@ public class EditorTests {
 		Drag (100, 480, 160, 420);
 		Assert.Equal (-4, block.transform.position.x, 3);
 		Assert.Equal (2, block.transform.position.y, 3);
+		// Once dropped, a drag that starts over UI leaves the block alone.
+		Transform alert = GameObject.Find ("Alert").transform;
+		alert.position = new Vector3 (160, 420, 0);
+		Drag (160, 420, 40, 560);
+		Assert.True (block);
+		alert.position = new Vector3 (740, 40, 0);
 		Drag (160, 420, 40, 560);
 		Assert.False (block);
 	}
@@ -80,7 +86,7 @@ public class EditorTests {
 		Vector2[] edge = wall.GetComponent<EdgeCollider2D> ().points;
 		Assert.Equal (new[] { 2.667f, -4, 6, -2.333f }, new[] { edge[0].x, edge[0].y, edge[1].x, edge[1].y }.Select (f => (float)System.Math.Round (f, 3)));
 		Vector2[] path = wall.GetComponentInChildren<PolygonCollider2D> ().GetPath (0);
-		Assert.Equal (new[] { 1.667f, 1.667f, 5, 7 }, path.Select (p => (float)System.Math.Round (p.x, 3)));
+		Assert.Equal (new[] { 1.667f, 3.667f, 7, 5 }, path.Select (p => (float)System.Math.Round (p.x, 3)));
 
 		LevelWall point = Object.Instantiate (Resources.Load ("Wall") as GameObject).GetComponent<LevelWall> ();
 		point.position1 = point.position2 = new Vector2 (300, 300);

@@ -81,7 +81,8 @@ public class GameTests {
 	[Fact]
 	public void ParticlesReachingTheCounterScore () {
 		Host.Play ("Space");
-		Host.Play ("wait 80");
+		Host.Play ("wait 70");
+		Assert.Equal (0, Particles ());
 		Assert.Equal (2, Object.FindObjectsOfType<ContadorDePontos> ()[0].atingidos);
 		Assert.Equal (2, GameManager.gameManager.pontos);
 		Assert.Equal ("2", Host.score.GetComponent<Text> ().text);

@@ -92,7 +92,7 @@ namespace UnityEngine {
 	public struct Color {
 		public float r, g, b, a;
 
-		public static readonly Color red = new Color (1, 0, 0), blue = new Color (0, 0, 1);
+		public static readonly Color red = new Color (1, 0, 0), white = new Color (1, 1, 1), blue = new Color (0, 0, 1);
 
 		public Color (float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 	}
