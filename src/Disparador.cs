@@ -35,17 +35,17 @@ public class Disparador : MonoBehaviour {
 
 	void FixedUpdate()
 	{
-		Quaternion newPosition = this.transform.rotation;
+		Quaternion newRotation = this.transform.rotation;
 
 		if (Input.GetKey (KeyCode.LeftArrow)) {	
-			newPosition *= Quaternion.Euler(0, 0, 5);
+			newRotation *= Quaternion.Euler(0, 0, 5);
 			// Slerp halfway gives about 2.5 degrees per physics step, or 125 per second at a 0.02
 			// s step.
-			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, newPosition, 0.5f);
+			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, newRotation, 0.5f);
 		}
 		else if (Input.GetKey (KeyCode.RightArrow)) {
-			newPosition *= Quaternion.Euler(0, 0, -5);
-			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, newPosition, 0.5f);
+			newRotation *= Quaternion.Euler(0, 0, -5);
+			this.transform.rotation = Quaternion.Slerp(this.transform.rotation, newRotation, 0.5f);
 		}
 	}
 

@@ -16,9 +16,9 @@ public class DraggableGameObject : MonoBehaviour {
 			return; //I wouldn't need this, but now it makes the mouse work on both sides
         }
 
-		Vector3 mounsePos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 1f);
+		Vector3 mousePos = new Vector3 (Input.mousePosition.x, Input.mousePosition.y, 1f);
 
-		Vector3 mouseInWorldCoordinates = Camera.main.ScreenToWorldPoint (mounsePos);
+		Vector3 mouseInWorldCoordinates = Camera.main.ScreenToWorldPoint (mousePos);
 		// Lerp clamps t to 1, so below about 75 fps the object snaps straight to the mouse.
 		Vector3 smootherMovement = Vector3.Lerp (this.gameObject.transform.position, mouseInWorldCoordinates, 75f * Time.deltaTime);
         this.gameObject.transform.position = smootherMovement;

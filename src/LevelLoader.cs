@@ -32,11 +32,11 @@ public class LevelLoader : MonoBehaviour
 
 	public void Load(string name)
 	{
-		LevelList sd = LevelList.LoadFromFile();
+		LevelList levelList = LevelList.LoadFromFile();
 		// Built-in levels are searched first, so a user level with the same name is never loaded.
-		LevelData data = sd.gameLevels.Find(l => l.levelName == name);
+		LevelData data = levelList.gameLevels.Find(l => l.levelName == name);
 		if (data == null)
-			data = sd.userLevels.Find(l => l.levelName == name);
+			data = levelList.userLevels.Find(l => l.levelName == name);
 		if (data == null)
 			return;
 

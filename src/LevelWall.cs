@@ -16,7 +16,7 @@ public class LevelWall : SerializableElement {
 	public GameObject wallPrefab; //This has a EdgeCollider2D, that has 2 physical materials to prevent particles bounce and such. AKA the border of the game.
 	private GameObject wallInstance;
 	
-	private static Texture2D _rectTexture;
+	private static Texture2D _pointTexture;
 
 	public bool loadedFromDisk;
 	
@@ -24,13 +24,13 @@ public class LevelWall : SerializableElement {
 	{
 		get
 		{
-			if (_rectTexture == null)
+			if (_pointTexture == null)
 			{
-				_rectTexture = new Texture2D(1, 1);
-				_rectTexture.SetPixel(0, 0, Color.blue);
-				_rectTexture.Apply();
+				_pointTexture = new Texture2D(1, 1);
+				_pointTexture.SetPixel(0, 0, Color.blue);
+				_pointTexture.Apply();
 			}
-			return _rectTexture;
+			return _pointTexture;
 		}
 	}
 	
@@ -94,10 +94,10 @@ public class LevelWall : SerializableElement {
 		}
 
 		// width / 2 is integer division: width 5 gives 2, so the strip covers y-2 to y+3.
-		int width2 = (int) Mathf.Ceil(width / 2);
+		int halfWidth = (int) Mathf.Ceil(width / 2);
 
 		GUIUtility.RotateAroundPivot (a, start); //This is to take the angle calculated aroung the start position.
-		GUI.DrawTexture (new Rect (start.x, start.y - width2, d.magnitude, width), PointTexture);
+		GUI.DrawTexture (new Rect (start.x, start.y - halfWidth, d.magnitude, width), PointTexture);
 
 		// RotateAroundPivot changes GUI.matrix, so it is undone before later GUI draws.
 		GUIUtility.RotateAroundPivot (-a,start);
@@ -120,8 +120,8 @@ public class LevelWall : SerializableElement {
 		 * bug. No physical material is also applied.
 		 */
 		PolygonCollider2D polCollider = GetComponentInChildren<PolygonCollider2D>();
-		Vector2[] colliderVetices = new Vector2[]{new Vector2(worldPosition1.x - 1, worldPosition1.y),new Vector2(worldPosition1.x + 1, worldPosition1.y), new Vector2 (worldPosition2.x + 1, worldPosition2.y), new Vector2 (worldPosition2.x - 1, worldPosition2.y)};
+		Vector2[] colliderVertices = new Vector2[]{new Vector2(worldPosition1.x - 1, worldPosition1.y),new Vector2(worldPosition1.x + 1, worldPosition1.y), new Vector2 (worldPosition2.x + 1, worldPosition2.y), new Vector2 (worldPosition2.x - 1, worldPosition2.y)};
 		// Needs a PolygonCollider2D on this object or a child; path 0 is replaced.
-		polCollider.SetPath (0, colliderVetices);
+		polCollider.SetPath (0, colliderVertices);
 	}
 }
