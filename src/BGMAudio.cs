@@ -24,7 +24,7 @@ public class BGMAudio : MonoBehaviour {
 	void Start () {
 		// Night is hours 0-6 and 20-23, and day is 7-19; Cenario and Disparador use the same
 		// split.
-		noite = (System.DateTime.Now.Hour > 6 && System.DateTime.Now.Hour < 20) ? false : true;
+		noite = System.DateTime.Now.Hour <= 6 || System.DateTime.Now.Hour >= 20;
 
 		ChangeAudio ();
 	

@@ -55,9 +55,7 @@ public class BlockedAreaScript : SerializableElement {
 
 	private Vector3 getWorldTransformPosition(Vector3 worldPosition1, Vector3 worldPosition2)
 	{
-		Vector3 worldStart = Vector3.Min (worldPosition1, worldPosition2);
-		
-		return worldStart;
+		return Vector3.Min (worldPosition1, worldPosition2);
 	}
 
 	public void OnGUI()

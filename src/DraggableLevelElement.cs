@@ -28,10 +28,10 @@ public class DraggableLevelElement :MonoBehaviour, IBeginDragHandler, IDragHandl
         
 			if (this.baseObject) {
 				if (this.parent == null) {
-					m_draggableGameObject = (GameObject)Instantiate (instantiatedGameObject);
+					m_draggableGameObject = Instantiate (instantiatedGameObject);
 					m_draggableGameObject.transform.SetParent (canvas.transform, false);
 				} else {
-					m_draggableGameObject = (GameObject)Instantiate (instantiatedGameObject, parent.transform.position, Quaternion.identity);
+					m_draggableGameObject = Instantiate (instantiatedGameObject, parent.transform.position, Quaternion.identity);
 					m_draggableGameObject.transform.SetParent (parent.transform, false);
 				}
 

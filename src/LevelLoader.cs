@@ -59,10 +59,9 @@ public class LevelLoader : MonoBehaviour
 
 			GameObject loadObject = Resources.Load(e.prefab) as GameObject;
 
-			GameObject obj;
 			// Position and rotation are world-space values; scale is set after parenting, so it is
 			// relative to the game world.
-			obj = Instantiate(loadObject, e.position, e.rotation, gameWorld.transform);
+			GameObject obj = Instantiate(loadObject, e.position, e.rotation, gameWorld.transform);
 			obj.transform.localScale = e.scale;
 
 			obj.GetComponent<SerializableElement>().AfterLoad(e);

@@ -46,9 +46,7 @@ public class LevelWall : SerializableElement {
 
 	private Vector3 getWorldTransformPosition(Vector3 worldPosition1, Vector3 worldPosition2)
 	{
-		Vector3 worldStart = Vector3.Min (worldPosition1, worldPosition2);
-		
-		return worldStart;
+		return Vector3.Min (worldPosition1, worldPosition2);
 	}
 
 	public override void AfterLoad(LevelElement element)
@@ -78,7 +76,7 @@ public class LevelWall : SerializableElement {
 	}
 	
 	void DrawLine(Vector2 start, Vector2 end, int width)
-	{;
+	{
 		Vector2 d = end - start;
 
 		if (d.SqrMagnitude() < 0.01) {
