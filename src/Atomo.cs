@@ -55,7 +55,7 @@ public class Atomo : MonoBehaviour {
 
 		foreach(Transform child in this.transform)
 		{
-			// Random.Range(0, n) returns 0..n-1, and 0 when n is 0, so the first three exits
+			// Random.Range(0, n) returns 0..n-1, and 0 when n is 0, so the first four exits
 			// always fire on a special atom.
 			int rand = Random.Range(0,particlesSpawned);
 

@@ -39,7 +39,7 @@ public class ButtonListener : MonoBehaviour {
 				PointerEventData eventData = new PointerEventData (EventSystem.current);
 
 				ExecuteEvents.Execute<ISubmitHandler> (
-					button.gameObject, /* Execute ISumbmitHandler - onSubmit */
+					button.gameObject, /* Execute ISubmitHandler - onSubmit */
 					eventData,
 					ExecuteEvents.submitHandler);
 			}
